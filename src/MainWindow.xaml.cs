@@ -589,9 +589,9 @@ namespace Stuf
                 // We are starting a drag event
                 // Get the clipping to drag..
                 
-                Stuf2ClippingViewItem cvi = (Stuf2ClippingViewItem)FindAnchestor<UserControl>((DependencyObject)e.OriginalSource);
+                Stuf2ClippingViewItem cvi = FindAnchestor<UserControl>((DependencyObject)e.OriginalSource) as Stuf2ClippingViewItem;
                 // The nearest UserControl ancestor is taken as the clipping item. Null means the
-                // walk reached the root without finding one.
+                // walk reached the root without finding one, or found a clipping's title control.
                 if (cvi == null)
                 {
                     System.Console.WriteLine("Stuf2ClippingViewItem seems to be null on drag...");
@@ -603,7 +603,7 @@ namespace Stuf
                 DataObject data = new DataObject("Stuf2ClippingDrag", cvi);
 
                 // Blocks until the drop completes or is cancelled.
-                DragDrop.DoDragDrop(cvi, data, DragDropEffects.Move);
+                DragDrop.DoDragDrop((DependencyObject)cvi, data, DragDropEffects.Move);
             
                 
             }

@@ -609,6 +609,7 @@ namespace Stuf
 			}
 			Stuf2EditClipboardWindow editor = new Stuf2EditClipboardWindow();
 			editor.setClipboard(this);
+			editor.setMainWindow(mainWindow());
 			editor.setEditingExisting(true);
 			editor.Show();
 		}
@@ -825,7 +826,7 @@ namespace Stuf
 		{
 			this.removeClippingWithID(id);
 
-			if(Stuf.Properties.Settings.Default.NotifyMeIfOtherUserAddsClipping==true)
+			if(Stuf.Properties.Settings.Default.NotifyMeIfOtherUserRemovesClipping==true)
 				notifyClippingRemoved();
 		}
 		public void updateClippingWithIDFromBackground(String id)

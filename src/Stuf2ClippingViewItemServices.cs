@@ -372,6 +372,7 @@ namespace Stuf {
 
             _xmlWriter.WriteStartElement("Stuf2ClippingPreview");
             _xmlWriter.WriteAttributeString("_id", clippingViewItem().id());
+            _xmlWriter.WriteAttributeString("_creationDateTime", clippingViewItem().creationDate().ToString("o"));
 
             if (_createdOnPlatform != null)
                 _xmlWriter.WriteAttributeString("_createdOnPlatform", createdOnPlatform());
