@@ -289,14 +289,18 @@ namespace Stuf
             // Requires the collection loaded above. It selects the system clipboard as the first
             // view.
             setCurrentClipboard(clipboardsCollection().systemClipboard());
+
+            // Makes the window handle now, so OnSourceInitialized starts watching the clipboard
+            // even when HideOnStartUp keeps the window from being shown.
+            new WindowInteropHelper(this).EnsureHandle();
         }
         
         protected override void OnSourceInitialized(EventArgs e)
         {
             base.OnSourceInitialized(e);
             
-            // This runs after the constructor, so the collection loaded in onStartup exists before
-            // the first clipboard message arrives.
+            // This runs at the end of onStartup, so the collection loaded there exists before the
+            // first clipboard message arrives.
             System.Windows.Interop.HwndSource source = PresentationSource.FromVisual(this) as HwndSource;
             _nextClipboardViewer    = SetClipboardViewer(source.Handle);
             source.AddHook(WndProc);
