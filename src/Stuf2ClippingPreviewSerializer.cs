@@ -26,13 +26,14 @@ namespace Stuf
         }
 
         /// <summary>
-        /// The start of the text, short enough for a list entry.
+        /// The start of the text, short enough for a list entry, and never cut inside a
+        /// surrogate pair, which the preview XML could not hold.
         /// </summary>
         public static String getPreviewText(String text)
         {
-            if (text.Length > 200)
-                return text.Substring(0, 200);
-            return text;
+            if (text.Length <= 200)
+                return text;
+            return text.Substring(0, Char.IsHighSurrogate(text[199]) ? 199 : 200);
         }
 
         /// <summary>
