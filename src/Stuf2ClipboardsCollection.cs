@@ -113,6 +113,8 @@ namespace Stuf
 		
 			// Written to disk at once, so the next start finds it through initFromDisk.
 			cvi.commitToDisk();
+			// The menu that initFromXMLFile gives a clipboard read from disk.
+			cvi.addContextMenuItems();
 
 			this.Add(cvi);
 		}
