@@ -1,4 +1,3 @@
-using System.IO;
 using System.Windows.Media.Imaging;
 
 namespace Stuf
@@ -20,12 +19,7 @@ namespace Stuf
             dialog.Filter = "JPEG images (.jpg)|*.jpg";
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                JpegBitmapEncoder encoder = new JpegBitmapEncoder();
-                encoder.Frames.Add(BitmapFrame.Create(bitmap));
-                using (FileStream stream = new FileStream(dialog.FileName, FileMode.Create))
-                {
-                    encoder.Save(stream);
-                }
+                StufCommon.writeImageToPath(bitmap, new JpegBitmapEncoder(), dialog.FileName);
             }
         }
     }

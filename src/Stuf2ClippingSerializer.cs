@@ -46,15 +46,6 @@ namespace Stuf
             return _previewSerializer;
         }
 
-        private static void writeImage(BitmapSource image, BitmapEncoder encoder, String path)
-        {
-            encoder.Frames.Add(BitmapFrame.Create(image));
-            using (FileStream stream = new FileStream(path, FileMode.Create))
-            {
-                encoder.Save(stream);
-            }
-        }
-
         /// <summary>
         /// Writes a data file for each format whose data is a string, a MemoryStream or an
         /// InteropBitmap; a format of another type, or one that throws when read, is left out.
@@ -86,7 +77,7 @@ namespace Stuf
                     else if (data is System.Windows.Interop.InteropBitmap)
                     {
                         filename += ".bmp";
-                        writeImage((BitmapSource)data, new BmpBitmapEncoder(), _parentPath + "\\" + filename);
+                        StufCommon.writeImageToPath((BitmapSource)data, new BmpBitmapEncoder(), _parentPath + "\\" + filename);
                     }
                     else
                     {
@@ -112,7 +103,7 @@ namespace Stuf
                 pixelWidth = _image.PixelWidth;
                 pixelHeight = _image.PixelHeight;
                 double scale = Math.Min(1.0, 128.0 / Math.Max(pixelWidth, pixelHeight));
-                writeImage(new TransformedBitmap(_image, new ScaleTransform(scale, scale)), new PngBitmapEncoder(), _parentPath + "\\" + _id + ".png");
+                StufCommon.writeImageToPath(new TransformedBitmap(_image, new ScaleTransform(scale, scale)), new PngBitmapEncoder(), _parentPath + "\\" + _id + ".png");
             }
 
             _previewSerializer = new Stuf2ClippingPreviewSerializer(_id, _parentPath);

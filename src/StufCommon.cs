@@ -68,6 +68,15 @@ namespace Stuf
             File.WriteAllText(path, text);
         }
 
+        public static void writeImageToPath(BitmapSource image, BitmapEncoder encoder, String path)
+        {
+            encoder.Frames.Add(BitmapFrame.Create(image));
+            using (FileStream stream = new FileStream(path, FileMode.Create))
+            {
+                encoder.Save(stream);
+            }
+        }
+
         #endregion
 
         /// <summary>
