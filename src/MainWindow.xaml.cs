@@ -243,6 +243,11 @@ namespace Stuf
             // The registration dialog is modal and shown from the constructor, so the rest of
             // startup waits until it closes.
             checkTrialPeriod();
+            // Quit in the registration window has shut Stuf down by the time the dialog returns.
+            if (Application.Current == null)
+            {
+                return;
+            }
             
             if (Stuf.Properties.Settings.Default.HideOnStartUp == true)
             {
@@ -300,8 +305,9 @@ namespace Stuf
             base.OnSourceInitialized(e);
             
             // This runs at the end of onStartup, so the collection loaded there exists before the
-            // first clipboard message arrives.
-            System.Windows.Interop.HwndSource source = PresentationSource.FromVisual(this) as HwndSource;
+            // first clipboard message arrives. The window has no RootVisual until it is shown, so the
+            // source is found from the handle, which exists whether or not the window is shown.
+            System.Windows.Interop.HwndSource source = HwndSource.FromHwnd(new WindowInteropHelper(this).Handle);
             _nextClipboardViewer    = SetClipboardViewer(source.Handle);
             source.AddHook(WndProc);
         }
@@ -634,7 +640,12 @@ namespace Stuf
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            saveWindowDimensions();
+            // A window closed before its start finished (Quit in the registration window) was
+            // never placed, so the saved place is kept.
+            if (clipboardsCollection() != null)
+            {
+                saveWindowDimensions();
+            }
         }
 
         private void _addClipboardButton_MouseUp(object sender, MouseButtonEventArgs e)

@@ -594,6 +594,10 @@ namespace Stuf
 				// Remove the clipboard xml from disk
 				File.Delete(pathOnDisk());
 
+				// A forgotten clipboard no longer waits for its location to return.
+				if(_locationCheckerTimer != null)
+					_locationCheckerTimer.Stop();
+
 
 				// Remove us from our collection
 				clipboardsCollection().Remove(this);

@@ -138,6 +138,9 @@ namespace Stuf
             if (!_editingExisting)
             {
                 clipboard().loadClippings();
+                // Start watching the new clipboard's folder, as initFromXMLFile does once the
+                // clippings are loaded.
+                clipboard().fileSystemMonitor();
             }
 
             clipboard().clipboardsCollection().sortClipboards();

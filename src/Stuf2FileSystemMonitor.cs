@@ -28,8 +28,8 @@ namespace Stuf
         }
 
         /// <summary>
-        /// If the folder does not exist, no watcher is created. pause and unPause then throw on the
-        /// null field.
+        /// If the folder does not exist, no watcher is created, and pause and unPause leave it at
+        /// that.
         /// </summary>
         public void init(String path)
         {
@@ -49,7 +49,8 @@ namespace Stuf
         }
 
         public void pause() {
-            _fileSystemWatcher.EnableRaisingEvents = false;
+            if (_fileSystemWatcher != null)
+                _fileSystemWatcher.EnableRaisingEvents = false;
         }
 
         /// <summary>
@@ -57,7 +58,8 @@ namespace Stuf
         /// still picked up.
         /// </summary>
         public void unPause() {
-            _fileSystemWatcher.EnableRaisingEvents = true;
+            if (_fileSystemWatcher != null)
+                _fileSystemWatcher.EnableRaisingEvents = true;
             checkForChanges();
         }
 

@@ -15,8 +15,8 @@ namespace Stuf
         bool _timeUp;
 
         /// <summary>
-        /// False by default, so closing is refused until init finds the trial still running or a
-        /// valid key is registered.
+        /// False by default, so closing is refused until init finds the trial still running, a
+        /// valid key is registered or Quit ends Stuf.
         /// </summary>
         bool _allowClose;
 
@@ -92,6 +92,8 @@ namespace Stuf
 
         private void quit_Click(object sender, RoutedEventArgs e)
         {
+            // The shutdown closes this window too, with no expired-trial notice.
+            _allowClose = true;
             Application.Current.Shutdown();
         }
 

@@ -47,9 +47,13 @@ namespace Stuf
 			return parentClipboard().location() + @"\" + identitiesFolderName();
 		}
 
+		/// <summary>
+		/// Only where the clipboard's location exists; a missing location is left to loadClippings'
+		/// notice and location checker.
+		/// </summary>
 		public void createFolderIfRequired( )
 		{
-			if (File.Exists(pathToIdentiesFolder()) == false) {
+			if (parentClipboard().locationAvailable() && Directory.Exists(pathToIdentiesFolder()) == false) {
 				Directory.CreateDirectory( pathToIdentiesFolder() );
 			}
 		}
