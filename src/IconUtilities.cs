@@ -17,6 +17,7 @@ internal static class IconUtilities
         // GetHbitmap makes a GDI bitmap that the garbage collector does not free.
         IntPtr hBitmap = bitmap.GetHbitmap();
         ImageSource wpfBitmap = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+        bitmap.Dispose();
         // The BitmapSource already holds a copy of the pixels, so the handle can go.
         if (!DeleteObject(hBitmap))
         {

@@ -426,37 +426,41 @@ namespace Stuf
 				
                 Stuf2ClipboardViewItem clipboard	= clipboardForPutting();
 
-                // Monitoring stays paused across the write and the explicit load. unPause is
-                // reached only when every step in between completes.
+                // Monitoring stays paused across the write and the explicit load, and resumes
+                // even when a step in between fails.
                 clipboard.fileSystemMonitor().pause();
 
-                Stuf2ClippingSerializer serializer  = new Stuf2ClippingSerializer();
-			    serializer.setDataObject(dataObject);
-
-                // The image is passed separately from the data object when the clipboard holds
-                // one.
-                if (Clipboard.ContainsImage())
+                try
                 {
-                    System.Console.WriteLine("Contains image, setting.");
-                    serializer.setImage(Clipboard.GetImage());
+                    Stuf2ClippingSerializer serializer  = new Stuf2ClippingSerializer();
+                    serializer.setDataObject(dataObject);
+
+                    // The image is passed separately from the data object when the clipboard holds
+                    // one.
+                    if (Clipboard.ContainsImage())
+                    {
+                        System.Console.WriteLine("Contains image, setting.");
+                        serializer.setImage(Clipboard.GetImage());
+                    }
+
+                    // The ID and parent path must be set before serialize. The preview path is read
+                    // only after serialize has written it.
+                    serializer.inventID();
+                    serializer.setParentPath(clipboard.location());
+
+                    serializer.serialize();
+
+                    clipboard.loadClippingFromPath(serializer.previewSerializer().pathOnDisk(), true);
+
+                    reportStatus("Recorded clipping.");
+                    // The cap is applied after loading, so the new clipping counts toward it.
+                    clipboard.clippingsCollection().keepNumberOfItemsInLineWithSystemClipboardCap();
+                    clipboardsCollection().updateAllBindings();
                 }
-			  
-			    // The ID and parent path must be set before serialize. The preview path is read
-			    // only after serialize has written it.
-			    serializer.inventID();
-			    serializer.setParentPath(clipboard.location());
-			  
-			    serializer.serialize();
-
-                clipboard.loadClippingFromPath(serializer.previewSerializer().pathOnDisk(), true);
-                
-                reportStatus("Recorded clipping.");
-                // The cap is applied after loading, so the new clipping counts toward it.
-                clipboard.clippingsCollection().keepNumberOfItemsInLineWithSystemClipboardCap();
-                clipboardsCollection().updateAllBindings();
-                
-
-                clipboard.fileSystemMonitor().unPause();
+                finally
+                {
+                    clipboard.fileSystemMonitor().unPause();
+                }
 
             }
 
@@ -519,6 +523,9 @@ namespace Stuf
         {
             if (msg == WM_DRAWCLIPBOARD)
             {
+                // Every viewer after this one in the chain gets the change too.
+                SendMessage(_nextClipboardViewer, msg, wParam, lParam);
+
                 // _lastClipboardEventTime is seeded in onStartup, so changes within 500 ms of
                 // startup are also dropped.
                 DateTime now             = DateTime.Now;
@@ -537,6 +544,17 @@ namespace Stuf
                     System.Console.WriteLine("Seem to have a duplicate clipboard event, ignore.");
                 }
                 // handled is left false, so WPF still runs its own processing for the message.
+                return IntPtr.Zero;
+            }
+
+            if (msg == WM_CHANGECBCHAIN)
+            {
+                // A viewer is leaving the chain. When it is the next one, the viewer after it
+                // takes its place; otherwise the message goes on down the chain.
+                if (wParam == _nextClipboardViewer)
+                    _nextClipboardViewer = lParam;
+                else
+                    SendMessage(_nextClipboardViewer, msg, wParam, lParam);
                 return IntPtr.Zero;
             }
             
@@ -589,12 +607,12 @@ namespace Stuf
             Point mousePos = e.GetPosition(null);
             Vector diff = _dragStartPoint - mousePos;
     
-            // Both axes must exceed their minimum distance. A move of 10 px across and 1 px down
-            // does not start a drag.
+            // Either axis past its minimum distance starts a drag, so a move of 10 px across and
+            // 1 px down does.
             if (e.LeftButton == MouseButtonState.Pressed &&
-                Math.Abs(diff.X) > 
-                SystemParameters.MinimumHorizontalDragDistance && 
-                Math.Abs(diff.Y) > SystemParameters.MinimumVerticalDragDistance)
+                (Math.Abs(diff.X) > 
+                SystemParameters.MinimumHorizontalDragDistance || 
+                Math.Abs(diff.Y) > SystemParameters.MinimumVerticalDragDistance))
             {
                 // We are starting a drag event
                 // Get the clipping to drag..
@@ -641,10 +659,11 @@ namespace Stuf
         private void Window_Closing(object sender, CancelEventArgs e)
         {
             // A window closed before its start finished (Quit in the registration window) was
-            // never placed, so the saved place is kept.
+            // never placed nor joined the clipboard viewer chain, so the saved place is kept.
             if (clipboardsCollection() != null)
             {
                 saveWindowDimensions();
+                ChangeClipboardChain(new WindowInteropHelper(this).Handle, _nextClipboardViewer);
             }
         }
 

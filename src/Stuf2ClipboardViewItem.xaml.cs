@@ -294,6 +294,9 @@ namespace Stuf
 		public void setupLocationChecker()
 		{
 			// Wait for this disk to be reconnected....
+			// A checker already waiting is stopped, so only one reloads the clippings.
+			if(_locationCheckerTimer != null)
+				_locationCheckerTimer.Stop();
 			_locationCheckerTimer = new DispatcherTimer();
 			_locationCheckerTimer.Tick += new EventHandler(locationChecker_Tick);
 			_locationCheckerTimer.Interval = new TimeSpan(0,0,1);
@@ -876,6 +879,7 @@ namespace Stuf
 
 
 			Stuf2ClipboardViewItem src_clipboard = cvi.parentClipboard();
+			bool moved = true;
 
 
 			foreach(string path in paths)
@@ -895,9 +899,18 @@ namespace Stuf
 				{
 					Console.WriteLine("Cannot Move '" + path + "' to '" + newfile + "'");
 					Console.Write(ee.Message);
+					moved = false;
 				}
 				
 				
+			}
+
+			// After a failed move each clipboard's monitor lists the clipping where its preview
+			// file is.
+			if(!moved)
+			{
+				mainWindow().reportStatus("Could not move all of the clipping, perhaps a file is in use in another application.");
+				return;
 			}
 
 			// Kill reference to clipping in origional clipboard

@@ -36,8 +36,8 @@ namespace Stuf
 			List<Stuf2ClipboardViewItem> list_of_clippings = new List<Stuf2ClipboardViewItem>();
 			list_of_clippings.AddRange(this.Items);
 
-			// Remove all clipboards
-			this.Items.Clear();
+			// Remove all clipboards; Clear tells bound views, as each re-add below does.
+			this.Clear();
 
 
 			// Sort with the standard clipboard ordering

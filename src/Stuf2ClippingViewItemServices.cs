@@ -227,7 +227,9 @@ namespace Stuf {
             {
                 BitmapImage tempMemoryImage = new BitmapImage();
                 tempMemoryImage.BeginInit();
-                // The image is read from the file path. Nothing here sets a cache option.
+                // OnLoad reads the whole file at EndInit and does not keep it open, so the clipping
+                // can still be deleted.
+                tempMemoryImage.CacheOption = BitmapCacheOption.OnLoad;
                 tempMemoryImage.UriSource = new Uri(datapath, UriKind.RelativeOrAbsolute);
                 tempMemoryImage.EndInit();
 
@@ -468,12 +470,12 @@ namespace Stuf {
 
             }
 
-
+            // The cached list is the one read above; only the "Text" format is left in it.
+            availFormats.RemoveAll(format => format[FORMATKEY] != "Text");
 
             ((Stuf2ClippingViewItem_Textual)clippingViewItem()).setStoredPreviewText(Stuf2ClippingPreviewSerializer.getPreviewText(text));
 
-            // Rewrites the XML from the cached list, which still names the deleted formats.
-            // Restoring those later finds no file and reports that status.
+            // Rewrites the XML from the cached list, which now names only the kept format.
             serializeToPreviewXML();
             
 
@@ -505,22 +507,29 @@ namespace Stuf {
 
             mainWindow().setIgnoreClipboardEvents(true);
 
-            createIDataObject();
+            try
+            {
+                createIDataObject();
 
-             List<Dictionary<String, String>> availFormats = availableFormats();
+                List<Dictionary<String, String>> availFormats = availableFormats();
 
-             foreach (Dictionary<String, String> format in availFormats)
-             {
-                 if (format[FORMATKEY] == "Text")
-                    restoreFormat(format);
-             }
+                foreach (Dictionary<String, String> format in availFormats)
+                {
+                    if (format[FORMATKEY] == "Text")
+                        restoreFormat(format);
+                }
 
 
-             // Set even when no "Text" format existed, which leaves the clipboard with an empty
-             // data object.
-             System.Windows.Clipboard.SetDataObject(_clipboardObject);
-
-             mainWindow().setIgnoreClipboardEvents(false);
+                // Set even when no "Text" format existed, which leaves the clipboard with an empty
+                // data object.
+                System.Windows.Clipboard.SetDataObject(_clipboardObject);
+            }
+            finally
+            {
+                // Reset even when the clipboard is held by another application and SetDataObject
+                // throws, so later changes are still recorded.
+                mainWindow().setIgnoreClipboardEvents(false);
+            }
             mainWindow().reportStatus("Restored plain text clipping.");
         }
 
@@ -573,24 +582,29 @@ namespace Stuf {
 
             mainWindow().setIgnoreClipboardEvents(true);
 
-           
-            createIDataObject();
-
-            List<Dictionary<String, String>> availFormats = availableFormats();
-            foreach (Dictionary<String, String> format in availFormats)
+            try
             {
-                restoreFormat(format);
+                createIDataObject();
+
+                List<Dictionary<String, String>> availFormats = availableFormats();
+                foreach (Dictionary<String, String> format in availFormats)
+                {
+                    restoreFormat(format);
+                }
+
+
+
+                // An empty data object is not placed on the clipboard, so the previous contents stay.
+                if (_clipboardObject.GetFormats().Length > 0)
+                {
+                    System.Windows.Clipboard.SetDataObject(_clipboardObject);
+                }
             }
-
-
-
-            // An empty data object is not placed on the clipboard, so the previous contents stay.
-            if (_clipboardObject.GetFormats().Length > 0)
+            finally
             {
-                System.Windows.Clipboard.SetDataObject(_clipboardObject);
+                // Reset even when SetDataObject throws, so later changes are still recorded.
+                mainWindow().setIgnoreClipboardEvents(false);
             }
-
-            mainWindow().setIgnoreClipboardEvents(false);
 
             mainWindow().reportStatus("Restored clipping.");
 
@@ -661,6 +675,7 @@ namespace Stuf {
             parentClipboard().fileSystemMonitor().pause();
 
             List<String> filesToRemove = associatedFilePaths();
+            bool deleted = true;
 
             foreach (String filePath in filesToRemove) {
                 try
@@ -669,15 +684,23 @@ namespace Stuf {
                 }
                 catch (Exception eee) {
                     Console.WriteLine("Could not delete " + filePath);
+                    deleted = false;
                 }
             }
 
 
+            // A clipping with a file left on disk stays listed, so Delete can be tried again.
+            if (deleted)
+            {
+                clippingViewItem().parentClipboard().clippingsCollection().Remove(clippingViewItem());
+                parentClipboard().updateBindings();
 
-            clippingViewItem().parentClipboard().clippingsCollection().Remove(clippingViewItem());
-            parentClipboard().updateBindings();
-
-            mainWindow().reportStatus("Deleted clipping.");
+                mainWindow().reportStatus("Deleted clipping.");
+            }
+            else
+            {
+                mainWindow().reportStatus("Could not delete all of the clipping, perhaps a file is in use in another application.");
+            }
 
             parentClipboard().fileSystemMonitor().unPause();
         }

@@ -68,6 +68,8 @@ namespace Stuf
 
 
             p.Start();
+            // Releases only this process object; the viewer keeps running.
+            p.Dispose();
 
         }
 
@@ -233,8 +235,8 @@ namespace Stuf
             }
 
 
-            // A failure here is only logged. updateImageDimensions below loads the same file
-            // without a catch.
+            // A failure here is only logged, and the dimensions, which load the same file, keep
+            // their earlier values.
             try
             {
                 XElement xml = XElement.Load(previewFile);
@@ -243,13 +245,14 @@ namespace Stuf
                 {
                     setTitleText(xml.Attribute("title").Value);
                 }
+            
+                updateImageDimensions();
             }
             catch (Exception)
             {
                 Console.WriteLine("Could not update image " + id());
             }
             
-            updateImageDimensions();
             services().updateTitleControl();
 
             // The modified time comes from the preview XML, not from the thumbnail png.

@@ -55,8 +55,8 @@ public class Stuf2ClippingsCollection : ObservableCollection<Stuf2ClippingViewIt
     {
         List<Stuf2ClippingViewItem> list = new List<Stuf2ClippingViewItem>();
         list.AddRange(Items);
-        // Clearing Items directly raises no change event, but each re-add below does.
-        Items.Clear();
+        // Clear tells bound views, as each re-add below does.
+        Clear();
         list.Sort(new Stuf2ClippingItemCreationDateComparer());
         foreach (Stuf2ClippingViewItem v in list)
         {

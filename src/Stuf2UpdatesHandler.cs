@@ -19,12 +19,13 @@ namespace Stuf
             {
                 WebClient client = new WebClient();
 
-                Stream data = client.OpenRead("http://updates.example/stuf2/windows/latestversion.txt");
-                StreamReader reader = new StreamReader(data);
-
-
-                String latestVersionStr = reader.ReadToEnd();
-                data.Close();
+                String latestVersionStr;
+                // The stream is closed even when reading it fails.
+                using (Stream data = client.OpenRead("http://updates.example/stuf2/windows/latestversion.txt"))
+                {
+                    StreamReader reader = new StreamReader(data);
+                    latestVersionStr = reader.ReadToEnd();
+                }
 
                 float latestversion = float.Parse(latestVersionStr, CultureInfo.InvariantCulture);
                 if (app().versionNumber() < latestversion)

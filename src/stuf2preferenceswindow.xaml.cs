@@ -37,6 +37,8 @@ namespace Stuf
 
 		private void _cancelButton_Click(object sender, RoutedEventArgs e)
 		{
+			// The slider previews on the main window, so the saved opacity goes back on.
+			((App)Application.Current).mainWindow().setWindowOpacity(Properties.Settings.Default.WindowOpacity);
 			Close();
 		}
 
