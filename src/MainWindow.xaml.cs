@@ -426,6 +426,13 @@ namespace Stuf
 				
                 Stuf2ClipboardViewItem clipboard	= clipboardForPutting();
 
+                // A clipboard whose folder is gone can't take the clipping. The user is told, and
+                // the clipboard waits for its folder to return.
+                if (!clipboard.locationAvailableWithUserNotification())
+                {
+                    return;
+                }
+
                 // Monitoring stays paused across the write and the explicit load, and resumes
                 // even when a step in between fails.
                 clipboard.fileSystemMonitor().pause();

@@ -455,14 +455,18 @@ namespace Stuf
 					// Remember, the directory could have a lock on it.
 					// RECURSIVE direcotyr deletion, so we do not get "DirectoryNotEmpty"
 					Console.WriteLine("About to delete " + location());
-					// Recursive, so the clipboard folder and every file in it go together; only
-					// UnauthorizedAccessException is caught, and other IO errors reach the caller.
+					// Recursive, so the clipboard folder and every file in it go together; a folder
+					// already gone is passed over, and other IO errors reach the caller.
 					System.IO.Directory.Delete(location(), true);
 				}
 				catch (System.UnauthorizedAccessException unAuthEx)
 				{
 					Console.WriteLine(unAuthEx.StackTrace);
 					// This can happen when we are not admin on a network share automatically.
+				}
+				catch (System.IO.DirectoryNotFoundException)
+				{
+					Console.WriteLine(location() + " is already gone");
 				}
 		
 				
@@ -564,6 +568,10 @@ namespace Stuf
 				"Are you sure you want to empty this clipboard? Emptying a clipboard will remove all clipping items inside the clipboard for you, and for other users who share this clipboard.");
 			if(result.Equals(MessageBoxResult.Yes))
 			{
+				// A clipboard whose folder is gone has nothing on disk to empty.
+				if(!locationAvailableWithUserNotification())
+					return;
+
 				// Before doing anything dangerous that could result in exeptions or failures.
 				// Disconnect us from file system notification changes
 				fileSystemMonitor().pause();

@@ -20,6 +20,9 @@ namespace Stuf
 			// files have gone.
 			foreach(Stuf2ClipboardViewItem cvi in this.Items)
 				{
+					// A clipboard whose folder is gone has nothing on disk to compare with.
+					if(!cvi.locationAvailable())
+						continue;
 					// New items and changes
 					cvi.fileSystemMonitor().checkForChanges();
 					// deletey items
