@@ -944,14 +944,18 @@ namespace Stuf
 				// Don't allow drop on ourselves....
 				if(cvi.parentClipboard() != this)
 				{
-					// The monitor is paused for the whole move so that files arriving in this
-					// location, and leaving the source, are not reported back as outside changes
-					// while the move itself is still in progress.
-					fileSystemMonitor().pause();
+					// A clipboard whose folder is gone can't take the clipping; the user is told.
+					if(locationAvailableWithUserNotification())
+					{
+						// The monitor is paused for the whole move so that files arriving in this
+						// location, and leaving the source, are not reported back as outside changes
+						// while the move itself is still in progress.
+						fileSystemMonitor().pause();
 
-					this.moveClippingIntoThisClipboard(cvi);
-					
-					fileSystemMonitor().unPause();
+						this.moveClippingIntoThisClipboard(cvi);
+						
+						fileSystemMonitor().unPause();
+					}
 
 					this.visuallyUnSelect();
 				}
