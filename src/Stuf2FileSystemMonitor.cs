@@ -73,12 +73,12 @@ namespace Stuf
 
 
             String[] files = Directory.GetFiles(clipboardViewItem().location(), "*.png");
-            foreach (String ff in files) {
+            foreach (String file in files) {
 
-                String ss = System.IO.Path.GetFileName(ff);
-                ss = ss.Replace(".png", "");
+                String id = System.IO.Path.GetFileName(file);
+                id = id.Replace(".png", "");
 
-                tbr.Add(ss);
+                tbr.Add(id);
 
             }
 
@@ -95,12 +95,12 @@ namespace Stuf
 
 
             String[] files = Directory.GetFiles(clipboardViewItem().location(), "*_preview.xml");
-            foreach (String ff in files) {
+            foreach (String file in files) {
 
-                String ss = System.IO.Path.GetFileName(ff);
-                ss = ss.Replace("_preview.xml", "");
+                String id = System.IO.Path.GetFileName(file);
+                id = id.Replace("_preview.xml", "");
 
-                tbr.Add(ss);
+                tbr.Add(id);
                 
             }
 
@@ -114,16 +114,16 @@ namespace Stuf
         public void removeClipping(String clippingid) {
 
                 object[] parms = new object[1] { clippingid };
-                Action<String> resizeAction = delegate(String clippingidd) { clipboardViewItem().removeClippingWithIDFromBackground(clippingidd); };
-                clipboardViewItem().Dispatcher.Invoke(resizeAction, System.Windows.Threading.DispatcherPriority.Normal, parms);
+                Action<String> removeAction = delegate(String id) { clipboardViewItem().removeClippingWithIDFromBackground(id); };
+                clipboardViewItem().Dispatcher.Invoke(removeAction, System.Windows.Threading.DispatcherPriority.Normal, parms);
                 Console.WriteLine("DONE!");
         }
 
         public void loadUpClipping(String clippingid) {
 
                 object[] parms = new object[1] { clippingid };
-                Action<String> resizeAction = delegate(String clippingidd) { clipboardViewItem().loadClippingFromIDFromBackground(clippingidd); };
-                clipboardViewItem().Dispatcher.Invoke(resizeAction, System.Windows.Threading.DispatcherPriority.Normal, parms);
+                Action<String> loadAction = delegate(String id) { clipboardViewItem().loadClippingFromIDFromBackground(id); };
+                clipboardViewItem().Dispatcher.Invoke(loadAction, System.Windows.Threading.DispatcherPriority.Normal, parms);
                 Console.WriteLine("DONE!");
         }
 
@@ -139,8 +139,8 @@ namespace Stuf
                 Console.WriteLine("Sleep for 2 seconds");
                 System.Threading.Thread.Sleep(2000);
 
-                Action<String> resizeAction = delegate(String clippingidd) { clipboardViewItem().updateClippingWithIDFromBackground(clippingidd); };
-                clipboardViewItem().Dispatcher.Invoke(resizeAction, System.Windows.Threading.DispatcherPriority.Normal, parms);
+                Action<String> updateAction = delegate(String id) { clipboardViewItem().updateClippingWithIDFromBackground(id); };
+                clipboardViewItem().Dispatcher.Invoke(updateAction, System.Windows.Threading.DispatcherPriority.Normal, parms);
                 Console.WriteLine("DONE UPDATE!");
         }
 
@@ -193,12 +193,12 @@ namespace Stuf
         /// </summary>
         public void checkForThumbnailsAppearing() {
 
-            List<String> pre = thumbnailsOnDisk();
-            foreach (String ss in pre) {
-                if (clipboardViewItem().clippingsCollection().hasClippingWithID(ss))
+            List<String> thumbnailIDs = thumbnailsOnDisk();
+            foreach (String id in thumbnailIDs) {
+                if (clipboardViewItem().clippingsCollection().hasClippingWithID(id))
                 {
-                        Func<bool> bb = new Func<bool>( clipboardViewItem().clippingsCollection().clippingWithID(ss).updateThumbnailIfRequired);
-                        clipboardViewItem().Dispatcher.Invoke(bb, System.Windows.Threading.DispatcherPriority.Normal, new object[0]);
+                        Func<bool> updateThumbnail = new Func<bool>( clipboardViewItem().clippingsCollection().clippingWithID(id).updateThumbnailIfRequired);
+                        clipboardViewItem().Dispatcher.Invoke(updateThumbnail, System.Windows.Threading.DispatcherPriority.Normal, new object[0]);
 
                 }
             }
