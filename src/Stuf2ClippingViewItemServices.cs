@@ -138,14 +138,14 @@ namespace Stuf {
 
             List<Dictionary<String, String>> tbr = new List<Dictionary<String, String>>();
 
-            String lop = locationOfPreviewXML();
+            String previewPath = locationOfPreviewXML();
 
-            Console.WriteLine("Get available formats for " + lop);
+            Console.WriteLine("Get available formats for " + previewPath);
 
             try
             {
 
-                XElement xmldoc = (XElement)XElement.Load(lop);
+                XElement xmldoc = XElement.Load(previewPath);
                 IEnumerable<XElement> formats = (xmldoc.Element("Stuf2ClippingFormats").Elements("Stuf2ClippingFormat")).AsEnumerable();
 
 
@@ -199,8 +199,7 @@ namespace Stuf {
                 // Opens with byte-order-mark detection, so files saved in other Unicode encodings
                 // are read correctly.
                 StreamReader streamReader = new StreamReader(datapath, true);
-                String fileWasRead = streamReader.ReadToEnd();
-                tbr = fileWasRead;
+                tbr = streamReader.ReadToEnd();
 
                 streamReader.Close();
             }
@@ -245,35 +244,35 @@ namespace Stuf {
         /// </summary>
         public void restoreFormat(Dictionary<String, String> format) {
 
-             Object retBack = null;
+             Object data = null;
 
              try
              {
-                 retBack = readDataForFormat(format);
+                 data = readDataForFormat(format);
              }
              catch (Exception eee)
              {
                  Console.WriteLine(eee.StackTrace);
 
-                 retBack = null;
+                 data = null;
              }
 
-            if ((retBack != null) && format[DOTNETTYPEKEY] == "System.String")
+            if ((data != null) && format[DOTNETTYPEKEY] == "System.String")
             {
                 Console.WriteLine("Restoring '" + format[FORMATKEY] + "'");
-                _clipboardObject.SetData(format[FORMATKEY], retBack);
+                _clipboardObject.SetData(format[FORMATKEY], data);
             }
-            else if ((retBack != null) && format[DOTNETTYPEKEY] == "System.IO.MemoryStream")
+            else if ((data != null) && format[DOTNETTYPEKEY] == "System.IO.MemoryStream")
             {
                 Console.WriteLine("Restoring MemoryStream '" + format[FORMATKEY] + "'");
-                _clipboardObject.SetData(format[FORMATKEY], retBack);
+                _clipboardObject.SetData(format[FORMATKEY], data);
             }
-            else if ((retBack != null) && format[DOTNETTYPEKEY] == "System.Windows.Interop.InteropBitmap")
+            else if ((data != null) && format[DOTNETTYPEKEY] == "System.Windows.Interop.InteropBitmap")
             {
                 Console.WriteLine("Restoring InteropBitmap '" + format[FORMATKEY] + "'");
 
                 // ignore Format
-                Clipboard.SetImage((BitmapSource)retBack);
+                Clipboard.SetImage((BitmapSource)data);
             }
 
 
@@ -632,9 +631,9 @@ namespace Stuf {
 
         public void nameClipping(object sender, RoutedEventArgs e) {
 
-            Stuf2EditClippingNameDialog alert = new Stuf2EditClippingNameDialog();
-            alert.setClippingViewItem(clippingViewItem());
-            alert.ShowDialog();
+            Stuf2EditClippingNameDialog dialog = new Stuf2EditClippingNameDialog();
+            dialog.setClippingViewItem(clippingViewItem());
+            dialog.ShowDialog();
 
         }
 
@@ -711,9 +710,9 @@ namespace Stuf {
         public String pathForFullSizeImage() {
             List<String> allPaths = associatedFilePaths();
 
-            foreach (String pp in allPaths) {
-                if (pp.EndsWith(".bmp"))
-                    return pp;
+            foreach (String path in allPaths) {
+                if (path.EndsWith(".bmp"))
+                    return path;
             }
 
             return null;
