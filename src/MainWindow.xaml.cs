@@ -594,7 +594,7 @@ namespace Stuf
         /// The walk starts with current itself and climbs the visual tree. It returns null when no
         /// element of type T is found.
         /// </summary>
-        private static T FindAnchestor<T>(DependencyObject current)
+        private static T FindAncestor<T>(DependencyObject current)
         where T : DependencyObject
         {
             do
@@ -624,7 +624,7 @@ namespace Stuf
                 // We are starting a drag event
                 // Get the clipping to drag..
                 
-                Stuf2ClippingViewItem cvi = FindAnchestor<UserControl>((DependencyObject)e.OriginalSource) as Stuf2ClippingViewItem;
+                Stuf2ClippingViewItem cvi = FindAncestor<UserControl>((DependencyObject)e.OriginalSource) as Stuf2ClippingViewItem;
                 // The nearest UserControl ancestor is taken as the clipping item. Null means the
                 // walk reached the root without finding one, or found a clipping's title control.
                 if (cvi == null)

@@ -179,12 +179,12 @@ namespace Stuf
 			}
 
 
-			string clipping = getClippingTypeFromXElement(clipping_xml);
+			string clipping_type = getClippingTypeFromXElement(clipping_xml);
 
 			Stuf2ClippingViewItem cvi = null;
-			if(clipping=="IMAGE")
+			if(clipping_type=="IMAGE")
 				cvi = new Stuf2ClippingViewItem_Image();
-			else if(clipping=="TEXT")
+			else if(clipping_type=="TEXT")
 				cvi = new Stuf2ClippingViewItem_Textual();
 
 			if(cvi == null)
@@ -664,10 +664,10 @@ namespace Stuf
 				editClipboardItem.Click+= new RoutedEventHandler(editClipboard);
 				contextMenu().Items.Add( editClipboardItem );
 
-				MenuItem addItem = new MenuItem();
-				addItem.Header = "Delete...";
-				addItem.Click+= new RoutedEventHandler(deleteClipboard);
-				contextMenu().Items.Add( addItem );
+				MenuItem deleteItem = new MenuItem();
+				deleteItem.Header = "Delete...";
+				deleteItem.Click+= new RoutedEventHandler(deleteClipboard);
+				contextMenu().Items.Add( deleteItem );
 
 				MenuItem forgetItem = new MenuItem();
 				forgetItem.Header = "Forget...";
@@ -682,18 +682,18 @@ namespace Stuf
 				emptyItem.Click+= new RoutedEventHandler(emptyClipboard);
 				contextMenu().Items.Add( emptyItem );
 
-				MenuItem createCilpboardItem = new MenuItem();
-				createCilpboardItem.Header = "Create new clipboard...";
-				createCilpboardItem.Click+= new RoutedEventHandler(mainWindow().openCreateNewClipboardWindow);
-				contextMenu().Items.Add( createCilpboardItem );
+				MenuItem createClipboardItem = new MenuItem();
+				createClipboardItem.Header = "Create new clipboard...";
+				createClipboardItem.Click+= new RoutedEventHandler(mainWindow().openCreateNewClipboardWindow);
+				contextMenu().Items.Add( createClipboardItem );
 
 				// In debugging mode, add "Open in Explorer"
 				if(((App)Application.Current).inDebuggingMode())
 				{
-					MenuItem debugOpenXplorer = new MenuItem();
-					debugOpenXplorer.Header = "DEBUG Open in Explorer...";
-					debugOpenXplorer.Click+= new RoutedEventHandler(openInExplorer);
-					contextMenu().Items.Add( debugOpenXplorer );
+					MenuItem debugOpenExplorer = new MenuItem();
+					debugOpenExplorer.Header = "DEBUG Open in Explorer...";
+					debugOpenExplorer.Click+= new RoutedEventHandler(openInExplorer);
+					contextMenu().Items.Add( debugOpenExplorer );
 				}
 
 			}
@@ -1021,7 +1021,7 @@ namespace Stuf
 		public string generateUniqueStringForThisComputer()
 		{
 			// We need to make a unique string
-			String result = System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString();
+			String result = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 			result = result + System.Security.Principal.WindowsIdentity.GetCurrent().Token.ToString();
 			result = result + DateTime.Now.Ticks.ToString();
 

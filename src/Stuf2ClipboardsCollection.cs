@@ -36,19 +36,19 @@ namespace Stuf
 		// Other clipboards sorted by pretty name, case sensitive (A,a,b,c)
 		public void sortClipboards()
 		{
-			List<Stuf2ClipboardViewItem> list_of_clippings = new List<Stuf2ClipboardViewItem>();
-			list_of_clippings.AddRange(this.Items);
+			List<Stuf2ClipboardViewItem> list_of_clipboards = new List<Stuf2ClipboardViewItem>();
+			list_of_clipboards.AddRange(this.Items);
 
 			// Remove all clipboards; Clear tells bound views, as each re-add below does.
 			this.Clear();
 
 
 			// Sort with the standard clipboard ordering
-			list_of_clippings.Sort(new Stuf2ClipboardStandardComparer());
+			list_of_clipboards.Sort(new Stuf2ClipboardStandardComparer());
 
 
 			// Loop through and re-add them
-			foreach(Stuf2ClipboardViewItem cvi in list_of_clippings)
+			foreach(Stuf2ClipboardViewItem cvi in list_of_clipboards)
 			{
 				Console.WriteLine("ORDER: " + cvi.prettyName());
 				

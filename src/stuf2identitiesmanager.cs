@@ -22,7 +22,7 @@ namespace Stuf
 			_allIdentities = new List<Stuf2UserIdentity> ();
 
 			// Throws if the folder does not exist, so init must run first.
-			string[] fileArray = Directory.GetFiles(pathToIdentiesFolder(), "*.xml");
+			string[] fileArray = Directory.GetFiles(pathToIdentitiesFolder(), "*.xml");
 			foreach (string fileName in fileArray) {
 				System.Console.WriteLine(fileName);
 
@@ -41,7 +41,7 @@ namespace Stuf
 			return ".identities";
 		}
 
-		public string pathToIdentiesFolder()
+		public string pathToIdentitiesFolder()
 		{
 			// Requires setParentClipboard to have been called.
 			return parentClipboard().location() + @"\" + identitiesFolderName();
@@ -53,8 +53,8 @@ namespace Stuf
 		/// </summary>
 		public void createFolderIfRequired( )
 		{
-			if (parentClipboard().locationAvailable() && Directory.Exists(pathToIdentiesFolder()) == false) {
-				Directory.CreateDirectory( pathToIdentiesFolder() );
+			if (parentClipboard().locationAvailable() && Directory.Exists(pathToIdentitiesFolder()) == false) {
+				Directory.CreateDirectory( pathToIdentitiesFolder() );
 			}
 		}
 
