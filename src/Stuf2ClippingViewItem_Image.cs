@@ -148,8 +148,8 @@ namespace Stuf
 
         public void updateImageDimensions()
         {
-            string imageFile = services().locationOfPreviewXML();
-            XElement xml = XElement.Load(imageFile);
+            string previewFile = services().locationOfPreviewXML();
+            XElement xml = XElement.Load(previewFile);
 
             // Only the first Stuf2ImageInformation element is read. A missing pixelwidth or
             // pixelheight attribute, or a non-numeric value, throws.
@@ -158,8 +158,7 @@ namespace Stuf
                 _imageWidth = Convert.ToInt32(xml.Elements("Stuf2ImageInformation").First().Attribute("pixelwidth").Value);
                 _imageHeight = Convert.ToInt32(xml.Elements("Stuf2ImageInformation").First().Attribute("pixelheight").Value);
                 // For example, 640 and 480 show as "640 x 480 pixels".
-                string note = "" + _imageWidth + " x " + _imageHeight + " pixels";
-                _note.Text = note;
+                _note.Text = "" + _imageWidth + " x " + _imageHeight + " pixels";
             }
             else
             {

@@ -114,8 +114,6 @@ namespace Stuf
                 {
                     FileStream stream = new FileStream(clipboard().pathOnDiskToIcon(), FileMode.Create);
                     PngBitmapEncoder encoder = new PngBitmapEncoder();
-                    TextBlock myBlock = new TextBlock();
-                    myBlock.Text = "Codec Author is: " + encoder.CodecInfo.Author.ToString();
                     encoder.Interlace = PngInterlaceOption.On;
                     encoder.Frames.Add(BitmapFrame.Create(bmp));
                     encoder.Save(stream);

@@ -37,12 +37,12 @@ namespace Stuf
                 }
                 else
                 {
-                    StufCommon.simpleInformationMessageBox(((App)System.Windows.Application.Current).mainWindow(), "You are up to date", "You are already running the latest version of Stuf.");
+                    StufCommon.simpleInformationMessageBox(app().mainWindow(), "You are up to date", "You are already running the latest version of Stuf.");
                 }
             }
             catch (Exception e)
             {
-                StufCommon.simpleInformationMessageBox(((App)System.Windows.Application.Current).mainWindow(), "There was a problem updating", "There was a problem checking if there is an update for Stuf. Please check your internet connection, and if the problem persists, contact support@vendor.example");
+                StufCommon.simpleInformationMessageBox(app().mainWindow(), "There was a problem updating", "There was a problem checking if there is an update for Stuf. Please check your internet connection, and if the problem persists, contact support@vendor.example");
             }
         }
     }
